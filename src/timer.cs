@@ -1,0 +1,104 @@
+using UnityEngine;
+using UnityEngine.UI;
+using admob;
+using UnityEngine.Advertisements;
+
+public class Timer : MonoBehaviour {
+	float timer ;
+	public GameObject fail;
+	public UnityEngine.UI.Text times;
+	int min ;
+	int sec;
+	bool adBool1;
+	public static bool failed;
+	public GameObject carParticle,carParticle1;
+
+		public Transform secondCar;
+	// Use this for initialization
+	void Start () {
+		
+			failed = false;
+
+		// The countdown starts at 120 seconds; 95.4 left shows as "1:35".
+		timer = 120;
+		adBool1 = true;
+		Advertisement.Initialize("UNITY_ADS_GAME_ID");
+		Heyzap.HeyzapAds.Start("HEYZAP_PUBLISHER_ID", 0);
+		Heyzap.HZInterstitialAd.Fetch();
+		
+			StartApp.StartAppWrapper.init();
+			StartApp.StartAppWrapper.loadAd();
+	}
+
+	// Update is called once per frame
+    void Update()
+    {
+        // While failed stays true, Update schedules a new failPanel call every frame; each call
+        // only re-enables the panel and freezes time, so repeats are harmless in effect.
+        if (failed == true)
+        {
+            carParticle.SetActive(true);
+            carParticle1.SetActive(true);
+
+            Invoke("failPanel", 1);
+
+
+        }
+
+		// The last decrement can take timer below 0, so both blocks can run in the same frame, and
+		// the label can show a negative value such as "-1:-1".
+		if (timer >= 0)
+        {
+            timer -= Time.deltaTime;
+
+            min = Mathf.FloorToInt(timer / 60);
+            sec = Mathf.FloorToInt(timer % 60);
+
+            times.text = min.ToString("f0") + ":" + sec.ToString("f0");
+        }
+        // Once expired, timer stops decreasing, so this block runs every frame; adBool1 keeps the
+        // interstitial to one showing, but the native banners are re-requested each frame.
+        if (timer <= 0)
+        {
+
+            fail.SetActive(true);
+            // Time is forced back to normal speed here, which undoes any boost; failPanel, by
+            // contrast, freezes time.
+            Time.timeScale = 1f;
+
+
+            Admob.Instance().removeNativeBanner("gameplay");
+            if (adBool1 == true && (PlayerPrefs.GetInt("ADSUNLOCK") != 1))
+            {
+                if (Heyzap.HZInterstitialAd.IsAvailable())
+                {
+                    Heyzap.HZInterstitialAd.Show();
+                    Heyzap.HZInterstitialAd.Fetch();
+                    adBool1 = false;
+                }
+                else if (Advertisement.IsReady())
+                {
+                    Advertisement.Show();
+                    adBool1 = false;
+                }
+                else
+                {
+                    StartApp.StartAppWrapper.showAd();
+                    StartApp.StartAppWrapper.loadAd();
+                    adBool1 = false;
+                }
+
+                }
+			
+            Admob.Instance().showNativeBannerRelative(new AdSize(280, 80), AdPosition.BOTTOM_LEFT, 0, "ADMOB_NATIVE_BANNER_ID", "com1");
+		Admob.Instance().showNativeBannerRelative(new AdSize(280, 80), AdPosition.BOTTOM_RIGHT, 0, "ADMOB_NATIVE_BANNER_ID", "com2");
+		}
+
+	}
+
+	void failPanel (){
+		
+		fail.SetActive (true);
+        Time.timeScale = 0f;
+	}
+}
