@@ -327,7 +327,7 @@ public class levelSelection : MonoBehaviour
     {
 
         admob.Admob.Instance().removeBanner("levels");
-        SceneManager.LoadScene(1);
+        SceneManager.LoadScene(0);
     }
 
 }

@@ -46,4 +46,13 @@ public class Jobs
 		Assert.Equal ("levelSelection", Application.loadedLevelName);
 		Assert.Contains ("AdMob banner mainAd removed", Out);
 	}
+
+	[Fact]
+	public void BackReturnsToTheMainMenu ()
+	{
+		Run ("wait 5", "click Play", "wait 1", "click back");
+		Assert.Equal (0, Application.loadedLevel);
+		Assert.True (Find ("Loading").activeSelf);
+		Assert.Contains ("AdMob banner levels removed", Out);
+	}
 }
