@@ -48,9 +48,9 @@ public static class Program
 			Enter (words[1]);
 		} else if (verb == "set" && words.Length == 3 && bool.TryParse (words[2], out value)) {
 			Set (words[1], value);
-		} else if (line.Trim () == "signin") {
+		} else if (verb == "signin" && words.Length == 1) {
 			Social.localUser.Authenticate (success => Console.WriteLine ("signed in"));
-		} else if (line.Trim () == "show") {
+		} else if (verb == "show" && words.Length == 1) {
 			Show ();
 		} else if (verb != "") {
 			Console.WriteLine ("unknown command: " + line);
