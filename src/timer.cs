@@ -45,16 +45,16 @@ public class Timer : MonoBehaviour {
 
         }
 
-		// The last decrement can take timer below 0, so both blocks can run in the same frame, and
-		// the label can show a negative value such as "-1:-1".
+		// The last decrement can take timer below 0, so both blocks can run in the same frame; the
+		// label shows it as "0:00".
 		if (timer >= 0)
         {
             timer -= Time.deltaTime;
 
-            min = Mathf.FloorToInt(timer / 60);
-            sec = Mathf.FloorToInt(timer % 60);
+            min = Mathf.FloorToInt(Mathf.Max(timer, 0) / 60);
+            sec = Mathf.FloorToInt(Mathf.Max(timer, 0) % 60);
 
-            times.text = min.ToString("f0") + ":" + sec.ToString("f0");
+            times.text = min.ToString("f0") + ":" + sec.ToString("00");
         }
         // Once expired, timer stops decreasing, so this block runs every frame; adBool1 keeps the
         // interstitial to one showing, but the native banners are re-requested each frame.

@@ -175,6 +175,11 @@ namespace UnityEngine
 		{
 			return (int)Math.Floor (f);
 		}
+
+		public static float Max (float a, float b)
+		{
+			return Math.Max (a, b);
+		}
 	}
 
 	public static class Debug
