@@ -63,7 +63,7 @@ public class GameManagr : MonoBehaviour {
         particleS.SetActive(false);
         MonoBehaviour.print("" + PlayerPrefs.GetInt("Player"));
 		Advertisement.Initialize("UNITY_ADS_GAME_ID");
-		Heyzap.HeyzapAds.Start("HEYZAP_PUBLISHER_ID", 0);
+		Heyzap.HeyzapAds.Start("HEYZAP_PUBLISHER_ID", Heyzap.HeyzapAds.FLAG_NO_OPTIONS);
 		Heyzap.HZInterstitialAd.Fetch();
 		StartApp.StartAppWrapper.init();
 		StartApp.StartAppWrapper.loadAd();

@@ -23,7 +23,7 @@ public class Timer : MonoBehaviour {
 		timer = 120;
 		adBool1 = true;
 		Advertisement.Initialize("UNITY_ADS_GAME_ID");
-		Heyzap.HeyzapAds.Start("HEYZAP_PUBLISHER_ID", 0);
+		Heyzap.HeyzapAds.Start("HEYZAP_PUBLISHER_ID", Heyzap.HeyzapAds.FLAG_NO_OPTIONS);
 		Heyzap.HZInterstitialAd.Fetch();
 		
 			StartApp.StartAppWrapper.init();
