@@ -13,8 +13,8 @@ public class GameManagr : MonoBehaviour {
 	public GameObject blackLeft, blackRight, orangeLeft, orangeRight;
 
 	#region ADS
-	bool adbool1;
-	bool adBool;
+	bool completeAd;
+	bool pauseAd;
 	public static bool fail;
 	#endregion
 
@@ -57,8 +57,8 @@ public class GameManagr : MonoBehaviour {
 		Admob.Instance ().showBannerRelative (AdSize.Banner, AdPosition.BOTTOM_CENTER, 0, "gameplay");
 
 		showLoading = false;
-		adbool1 = true;
-		adBool = true;
+		completeAd = true;
+		pauseAd = true;
 
         particleS.SetActive(false);
         MonoBehaviour.print("" + PlayerPrefs.GetInt("Player"));
@@ -243,27 +243,27 @@ public class GameManagr : MonoBehaviour {
 		Time.timeScale = 0f;
 		Admob.Instance().removeBanner("gameplay");
 
-		// adbool1 limits this to one interstitial per scene load, and none is shown when ADSUNLOCK
+		// completeAd limits this to one interstitial per scene load, and none is shown when ADSUNLOCK
 		// is 1. Heyzap is tried first, then Unity Ads, and StartApp is the fallback.
-		if (adbool1 == true && (PlayerPrefs.GetInt ("ADSUNLOCK") != 1))
+		if (completeAd == true && (PlayerPrefs.GetInt ("ADSUNLOCK") != 1))
         {
 
             if (Heyzap.HZInterstitialAd.IsAvailable())
             {
                 Heyzap.HZInterstitialAd.Show();
                 Heyzap.HZInterstitialAd.Fetch();
-                adbool1 = false;
+                completeAd = false;
             }
             else if (Advertisement.IsReady())
             {
                 Advertisement.Show();
-                adbool1 = false;
+                completeAd = false;
             }
             else
             {
                 StartApp.StartAppWrapper.showAd();
                 StartApp.StartAppWrapper.loadAd();
-                adbool1 = false;
+                completeAd = false;
             }
 
             }
@@ -306,25 +306,25 @@ public class GameManagr : MonoBehaviour {
 			AudioListener.pause = true;
 			// The pause path uses its own flag, separate from the one in panel(), and tries Unity
 			// Ads before Heyzap, the reverse of the completion order.
-			if (adBool == true && (PlayerPrefs.GetInt ("ADSUNLOCK") != 1))
+			if (pauseAd == true && (PlayerPrefs.GetInt ("ADSUNLOCK") != 1))
             {
                
                 if (Advertisement.IsReady())
                 {
                     Advertisement.Show();
-                    adBool = false;
+                    pauseAd = false;
                 }
                 else if (Heyzap.HZInterstitialAd.IsAvailable())
                 {
                     Heyzap.HZInterstitialAd.Show();
                     Heyzap.HZInterstitialAd.Fetch();
-                    adBool = false;
+                    pauseAd = false;
                 }
                 else
                 {
                     StartApp.StartAppWrapper.showAd();
                     StartApp.StartAppWrapper.loadAd();
-                    adBool = false;
+                    pauseAd = false;
                 }
             }
 			

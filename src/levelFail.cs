@@ -12,14 +12,14 @@ public class levelFail : MonoBehaviour
 
     public static bool ParticleCAR;
 
-    bool adBool1;
+    bool failAd;
 
     // Start is called before the first frame update
     void Start()
     {
         // Cleared after any interstitial attempt, so a second entry into the trigger shows no
         // further full-screen ad.
-        adBool1 = true;
+        failAd = true;
 
         admob.Admob.Instance().initAdmob("YOUR_ADMOB_BANNER_ID", "YOUR_ADMOB_INTERSTITIAL_ID");
         admob.Admob.Instance().loadInterstitial();
@@ -52,7 +52,7 @@ public class levelFail : MonoBehaviour
             admob.Admob.Instance().removeBanner("gameplay");
             // An ADSUNLOCK value of 1 skips only the interstitial; the bottom banner below is
             // still shown.
-            if (adBool1 && PlayerPrefs.GetInt("ADSUNLOCK") != 1)
+            if (failAd && PlayerPrefs.GetInt("ADSUNLOCK") != 1)
             {
                 // Fallback order is Heyzap, then Unity Ads, then StartApp. StartApp is shown
                 // without a readiness check.
@@ -61,19 +61,19 @@ public class levelFail : MonoBehaviour
                     Heyzap.HZInterstitialAd.Show();
                     // Fetch again right after showing, so another ad is loading for the next time.
                     Heyzap.HZInterstitialAd.Fetch();
-                    adBool1 = false;
+                    failAd = false;
                 }
 
                 else if (Advertisement.IsReady())
                 {
                     Advertisement.Show();
-                    adBool1 = false;
+                    failAd = false;
                 }
                 else
                 {
                     StartApp.StartAppWrapper.showAd();
                     StartApp.StartAppWrapper.loadAd();
-                    adBool1 = false;
+                    failAd = false;
                 }
             }
             admob.Admob.Instance().showBannerRelative(admob.AdSize.IABBanner, admob.AdPosition.BOTTOM_CENTER, 0, "com1");

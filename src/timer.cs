@@ -9,7 +9,7 @@ public class Timer : MonoBehaviour {
 	public UnityEngine.UI.Text times;
 	int min ;
 	int sec;
-	bool adBool1;
+	bool timeUpAd;
 	public static bool failed;
 	public GameObject carParticle,carParticle1;
 
@@ -21,7 +21,7 @@ public class Timer : MonoBehaviour {
 
 		// The countdown starts at 120 seconds; 95.4 left shows as "1:35".
 		timer = 120;
-		adBool1 = true;
+		timeUpAd = true;
 		Advertisement.Initialize("UNITY_ADS_GAME_ID");
 		Heyzap.HeyzapAds.Start("HEYZAP_PUBLISHER_ID", Heyzap.HeyzapAds.FLAG_NO_OPTIONS);
 		Heyzap.HZInterstitialAd.Fetch();
@@ -56,7 +56,7 @@ public class Timer : MonoBehaviour {
 
             times.text = min.ToString("f0") + ":" + sec.ToString("00");
         }
-        // Once expired, timer stops decreasing, so this block runs every frame; adBool1 keeps the
+        // Once expired, timer stops decreasing, so this block runs every frame; timeUpAd keeps the
         // interstitial to one showing, but the native banners are re-requested each frame.
         if (timer <= 0)
         {
@@ -68,24 +68,24 @@ public class Timer : MonoBehaviour {
 
 
             Admob.Instance().removeNativeBanner("gameplay");
-            if (adBool1 == true && (PlayerPrefs.GetInt("ADSUNLOCK") != 1))
+            if (timeUpAd == true && (PlayerPrefs.GetInt("ADSUNLOCK") != 1))
             {
                 if (Heyzap.HZInterstitialAd.IsAvailable())
                 {
                     Heyzap.HZInterstitialAd.Show();
                     Heyzap.HZInterstitialAd.Fetch();
-                    adBool1 = false;
+                    timeUpAd = false;
                 }
                 else if (Advertisement.IsReady())
                 {
                     Advertisement.Show();
-                    adBool1 = false;
+                    timeUpAd = false;
                 }
                 else
                 {
                     StartApp.StartAppWrapper.showAd();
                     StartApp.StartAppWrapper.loadAd();
-                    adBool1 = false;
+                    timeUpAd = false;
                 }
 
                 }
