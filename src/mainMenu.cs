@@ -18,7 +18,7 @@ public class mainMenu : MonoBehaviour
     bool menuAd;
 
     float timer;
-    bool temp;
+    bool stillLoading;
 
     bool menu;
     bool once;
@@ -30,7 +30,7 @@ public class mainMenu : MonoBehaviour
 
         // Seconds the loading screen stays up before the main panel appears.
         timer = 4;
-        temp = true;
+        stillLoading = true;
         // Values other than 1 or 2 leave both sound icons as they are in the scene.
         if (PlayerPrefs.GetInt("sound") == 1)
         {
@@ -104,8 +104,8 @@ public class mainMenu : MonoBehaviour
 
 
         }
-        // The temp flag makes this switch run once, not on every frame after the timer expires.
-        if (timer <= 0 && temp)
+        // stillLoading makes this switch run once, not on every frame after the timer expires.
+        if (timer <= 0 && stillLoading)
         {
             Loading.SetActive(false);
             mainpanel.SetActive(true);
@@ -116,7 +116,7 @@ public class mainMenu : MonoBehaviour
                 menuAd = false;
             }
                 
-            temp = false;
+            stillLoading = false;
         }
         if (Loading.activeSelf)
         {
